@@ -37,7 +37,7 @@ namespace IrrigationCRMApp
 		private void DisplayInstall()
 		{
 			txtCustomerID.Text = Convert.ToString(this.install.CustomerID);
-			dtpInstall.Text = Convert.ToString(this.install.Date);
+			dtpInstall.Value = this.install.Date;
 			txtZones.Text = Convert.ToString(this.install.Zones);
 			txtCost.Text = Convert.ToString(this.install.Cost);
 			string inspection = install.Inspection;

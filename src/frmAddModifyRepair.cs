@@ -40,7 +40,7 @@ namespace IrrigationCRMApp
 		private void DisplayRepair()
 		{
 			txtCustomerID.Text = Convert.ToString(this.repair.CustomerID);
-			dtpInstall.Text = Convert.ToString(this.repair.Date);
+			dtpInstall.Value = this.repair.Date;
 			txtCost.Text = Convert.ToString(this.repair.Cost);
 			txtExpense.Text = Convert.ToString(this.repair.Expense);
 			txtProfit.Text = Convert.ToString(this.repair.Profit);
