@@ -10,20 +10,12 @@ namespace IrrigationCRMApp
     /// </summary>
     public static class Validator
     {
-        public static bool IsPresent(TextBox textBox)
+        // Serves the TextBox and DateTimePicker fields alike: both are present when they hold text.
+        public static bool IsPresent(Control control)
         {
-            if (textBox.Text == "")
+            if (control.Text == "")
             {
-                return Refuse(textBox, "is a required field.");
-            }
-            return true;
-        }
-
-        public static bool IsPresent(DateTimePicker dateTimePicker)
-        {
-            if (dateTimePicker.Text == "")
-            {
-                return Refuse(dateTimePicker, "is a required field.");
+                return Refuse(control, "is a required field.");
             }
             return true;
         }

@@ -18,14 +18,7 @@ namespace System.Data.SqlClient
 
         public void Open()
         {
-            try
-            {
-                connection.Open();
-            }
-            catch (MySqlException exception)
-            {
-                throw new SqlException(exception);
-            }
+            SqlException.Forward(() => { connection.Open(); return 0; });
         }
 
         public void Close()
@@ -50,38 +43,17 @@ namespace System.Data.SqlClient
 
         public SqlDataReader ExecuteReader(CommandBehavior behavior)
         {
-            try
-            {
-                return new SqlDataReader(command.ExecuteReader(behavior));
-            }
-            catch (MySqlException exception)
-            {
-                throw new SqlException(exception);
-            }
+            return SqlException.Forward(() => new SqlDataReader(command.ExecuteReader(behavior)));
         }
 
         public int ExecuteNonQuery()
         {
-            try
-            {
-                return command.ExecuteNonQuery();
-            }
-            catch (MySqlException exception)
-            {
-                throw new SqlException(exception);
-            }
+            return SqlException.Forward(() => command.ExecuteNonQuery());
         }
 
         public object ExecuteScalar()
         {
-            try
-            {
-                return command.ExecuteScalar();
-            }
-            catch (MySqlException exception)
-            {
-                throw new SqlException(exception);
-            }
+            return SqlException.Forward(() => command.ExecuteScalar());
         }
     }
 
@@ -108,5 +80,18 @@ namespace System.Data.SqlClient
     public class SqlException : Exception
     {
         internal SqlException(MySqlException exception) : base(exception.Message, exception) { }
+
+        // Runs one MySqlConnector call, turning MariaDB's exception into this one.
+        internal static T Forward<T>(Func<T> call)
+        {
+            try
+            {
+                return call();
+            }
+            catch (MySqlException exception)
+            {
+                throw new SqlException(exception);
+            }
+        }
     }
 }
