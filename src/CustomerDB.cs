@@ -73,10 +73,7 @@ namespace IrrigationCRMApp
             {
                 connection.Open();
                 insertCommand.ExecuteNonQuery();
-                // IDENT_CURRENT returns the last identity for the table from any session, so an
-                // insert by another user between these two statements can return that user's ID
-                // instead.
-                string selectStatement = "SELECT IDENT_CURRENT('Customers') FROM Customers";
+                string selectStatement = "SELECT SCOPE_IDENTITY()";
                 SqlCommand selectCommand = new SqlCommand(selectStatement, connection);
                 // Convert.ToInt32 assumes the identity fits in an int; a larger value throws
                 // OverflowException.

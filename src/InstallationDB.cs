@@ -62,7 +62,7 @@ namespace IrrigationCRMApp
             {
                 connection.Open();
                 insertCommand.ExecuteNonQuery();
-                string selectStatement = "SELECT IDENT_CURRENT('Installations') FROM Installations";
+                string selectStatement = "SELECT SCOPE_IDENTITY()";
                 SqlCommand selectCommand = new SqlCommand(selectStatement, connection);
                 int installID = Convert.ToInt32(selectCommand.ExecuteScalar());
                 return installID;

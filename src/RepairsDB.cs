@@ -66,7 +66,7 @@ namespace IrrigationCRMApp
             {
                 connection.Open();
                 insertCommand.ExecuteNonQuery();
-                string selectStatement = "SELECT IDENT_CURRENT('Repairs') FROM Repairs";
+                string selectStatement = "SELECT SCOPE_IDENTITY()";
                 SqlCommand selectCommand = new SqlCommand(selectStatement, connection);
                 int repairID = Convert.ToInt32(selectCommand.ExecuteScalar());
                 return repairID;

@@ -43,6 +43,13 @@ public class IrrigationTests
         Assert.False(CustomerDB.DeleteCustomer(stored));
         Assert.True(CustomerDB.DeleteCustomer(changed));
         Assert.Null(CustomerDB.GetCustomer(customer.CustomerID));
+
+        // Users adding at once each get back the ID of the customer they added.
+        int[] customerIDs = new int[40];
+        System.Threading.Tasks.Parallel.For(0, customerIDs.Length,
+            i => customerIDs[i] = CustomerDB.AddCustomer(NewCustomer("User" + i, "Clovis")));
+        for (int i = 0; i < customerIDs.Length; i++)
+            Assert.Equal("User" + i, CustomerDB.GetCustomer(customerIDs[i]).firstName);
     }
 
     [Fact]
