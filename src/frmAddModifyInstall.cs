@@ -68,7 +68,7 @@ namespace IrrigationCRMApp
 			install.CustomerID = Convert.ToInt32(txtCustomerID.Text);
 			// The date goes through the picker's display text and is parsed back, so it
 			// round-trips only as far as Convert.ToDateTime reads that format.
-			install.Date = Convert.ToDateTime(dtpInstall.Text.ToString());
+			install.Date = Convert.ToDateTime(dtpInstall.Text);
 			install.Zones = Convert.ToInt32(txtZones.Text);
 			install.Cost = Convert.ToDecimal(txtCost.Text);
 			if (rdoNo.Checked)
